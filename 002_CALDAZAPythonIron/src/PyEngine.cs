@@ -208,9 +208,11 @@ namespace CALDAZA.PythonIron
 		public object Import(string name, string asname = null)
 		{
 			if (IsDisposed) return null;
-			// The module is imported into the runtime, not bound to a variable in this engine's
-			// scope.
-			return IronPython.Hosting.Python.ImportModule(_engine.Runtime, name);
+			// The module is imported into the runtime and, when asname is given, also bound under
+			// that name in this engine's scope.
+			var module = IronPython.Hosting.Python.ImportModule(_engine.Runtime, name);
+			if (!string.IsNullOrEmpty(asname)) this._scope.SetVariable(asname, module);
+			return module;
 		}
 
 		/// <summary>

@@ -1,0 +1,548 @@
+// Stand-in for the FastColoredTextBox control, which no registry here serves. Written for this
+// project from the members the editor calls: a multiline TextBox with places and ranges counted
+// from the text itself, Python folding blocks, zoom and a small find / replace dialog. It draws no
+// colours, line numbers or folding marks; the appearance settings are plain properties.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace FastColoredTextBoxNS
+{
+    /// <summary>
+    /// Text editor control for code.
+    /// </summary>
+    public class FastColoredTextBox : TextBox, ISupportInitialize
+    {
+        private readonly Range _selection;
+        private readonly HashSet<int> _collapsedBlocks = new HashSet<int>();
+        private List<int> _lineStarts = new List<int> { 0 };
+        private bool _isLoading;
+        private int _zoom = 100;
+        private float _fontSize100;
+        private int _charHeight100 = 14;
+        private int _charWidth100 = 8;
+        private FindForm _findForm;
+
+        public FastColoredTextBox()
+        {
+            this._selection = new Range(this);
+            this.Multiline = true;
+            this.AcceptsTab = true;
+            this.AcceptsReturn = true;
+            this.WordWrap = false;
+            this.ScrollBars = ScrollBars.Both;
+            this._fontSize100 = this.Font.Size;
+            this.VerticalScroll = new ScrollValue();
+        }
+
+        #region Events
+
+        /// <summary>
+        /// Raised after every change of the text.
+        /// </summary>
+        public new event EventHandler<TextChangedEventArgs> TextChanged;
+
+        /// <summary>
+        /// Raised when the caret or the selection may have moved.
+        /// </summary>
+        public event EventHandler SelectionChanged;
+
+        public event EventHandler ZoomChanged;
+
+        #endregion
+
+        #region Settings
+
+        public bool AutoCompleteBrackets { get; set; }
+        public char[] AutoCompleteBracketsList { get; set; }
+        public bool AutoIndentChars { get; set; }
+        public Size AutoScrollMinSize { get; set; }
+        public Brush BackBrush { get; set; }
+        public Color BookmarkColor { get; set; }
+        public Color CaretColor { get; set; }
+        public Color ChangedLineColor { get; set; }
+        public string CommentPrefix { get; set; }
+        public Color CurrentLineColor { get; set; }
+        public Color DisabledColor { get; set; }
+        public Color FoldingIndicatorColor { get; set; }
+        public bool HighlightFoldingIndicator { get; set; }
+        public Color IndentBackColor { get; set; }
+        public bool IsReplaceMode { get; set; }
+        public Language Language { get; set; }
+        public char LeftBracket { get; set; }
+        public char LeftBracket2 { get; set; }
+        public int LeftPadding { get; set; }
+        public Color LineNumberColor { get; set; }
+        public Padding Paddings { get; set; }
+        public int ReservedCountOfLineNumberChars { get; set; }
+        public char RightBracket { get; set; }
+        public char RightBracket2 { get; set; }
+        public MarkerStyle SameWordsStyle { get; set; }
+        public Color SelectionColor { get; set; }
+        public ServiceColors ServiceColors { get; set; }
+        public Color ServiceLinesColor { get; set; }
+        public bool ShowFoldingLines { get; set; }
+        public bool ShowFoldingMarks { get; set; }
+        public bool ShowLineNumbers { get; set; }
+
+        /// <summary>
+        /// Scroll position in pixels; kept as a value, the stand-in scrolls with the caret.
+        /// </summary>
+        public ScrollValue VerticalScroll { get; private set; }
+
+        public class ScrollValue
+        {
+            public int Value { get; set; }
+        }
+
+        /// <summary>
+        /// Line height in pixels at the current zoom.
+        /// </summary>
+        public int CharHeight
+        {
+            get { return this._charHeight100 * this._zoom / 100; }
+            set { this._charHeight100 = value * 100 / this._zoom; }
+        }
+
+        /// <summary>
+        /// Character width in pixels at the current zoom.
+        /// </summary>
+        public int CharWidth
+        {
+            get { return this._charWidth100 * this._zoom / 100; }
+            set { this._charWidth100 = value * 100 / this._zoom; }
+        }
+
+        /// <summary>
+        /// The font at 100 percent; the control shows it scaled by Zoom.
+        /// </summary>
+        public override Font Font
+        {
+            get { return base.Font; }
+            set
+            {
+                this._fontSize100 = value.Size * 100 / this._zoom;
+                base.Font = value;
+            }
+        }
+
+        /// <summary>
+        /// Zoom in percent: rescales the font and the character metrics.
+        /// </summary>
+        public int Zoom
+        {
+            get { return this._zoom; }
+            set
+            {
+                if (value <= 0 || value == this._zoom)
+                {
+                    return;
+                }
+                this._zoom = value;
+                base.Font = new Font(base.Font.FontFamily, this._fontSize100 * value / 100, base.Font.Style, base.Font.Unit);
+                this.ZoomChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        #endregion
+
+        #region Text
+
+        /// <summary>
+        /// True after an edit, false after OpenFile and SaveToFile.
+        /// </summary>
+        public bool IsChanged { get; set; }
+
+        /// <summary>
+        /// The live selection; assigning a range selects it.
+        /// </summary>
+        public Range Selection
+        {
+            get { return this._selection; }
+            set
+            {
+                this.Select(value.Start, value.End);
+            }
+        }
+
+        /// <summary>
+        /// The whole text.
+        /// </summary>
+        public Range Range
+        {
+            get { return new Range(this, new Place(0, 0), this.PositionToPlace(this.TextLength)); }
+        }
+
+        public int LinesCount
+        {
+            get { return this._lineStarts.Count; }
+        }
+
+        public Line this[int iLine]
+        {
+            get { return new Line(this.GetLineText(iLine)); }
+        }
+
+        public string GetLineText(int iLine)
+        {
+            if (iLine < 0 || iLine >= this.LinesCount)
+            {
+                throw new ArgumentOutOfRangeException("iLine");
+            }
+            int start = this._lineStarts[iLine];
+            int end = iLine + 1 < this.LinesCount ? this._lineStarts[iLine + 1] - 1 : this.TextLength;
+            string text = this.Text.Substring(start, end - start);
+            return text.EndsWith("\r") ? text.Substring(0, text.Length - 1) : text;
+        }
+
+        public int GetLineLength(int iLine)
+        {
+            return this.GetLineText(iLine).Length;
+        }
+
+        /// <summary>
+        /// Indexes of the lines that match the pattern.
+        /// </summary>
+        public List<int> FindLines(string searchPattern, RegexOptions options)
+        {
+            var lines = new List<int>();
+            var regex = new Regex(searchPattern, options);
+            for (int i = 0; i < this.LinesCount; i++)
+            {
+                if (regex.IsMatch(this.GetLineText(i)))
+                {
+                    lines.Add(i);
+                }
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// Replaces the selection with the text and puts the caret after it.
+        /// </summary>
+        public void InsertText(string text)
+        {
+            this.SelectedText = text;
+            this.OnSelectionChanged();
+        }
+
+        public void OpenFile(string fileName, Encoding enc)
+        {
+            this._isLoading = true;
+            try
+            {
+                this.Text = File.ReadAllText(fileName, enc);
+            }
+            finally
+            {
+                this._isLoading = false;
+            }
+            this.IsChanged = false;
+        }
+
+        public void SaveToFile(string fileName, Encoding enc)
+        {
+            File.WriteAllText(fileName, this.Text, enc);
+            this.IsChanged = false;
+        }
+
+        public Point PlaceToPoint(Place place)
+        {
+            int position = this.PlaceToPosition(place);
+            if (position < this.TextLength)
+            {
+                return this.GetPositionFromCharIndex(position);
+            }
+            // Past the last character: one character width after the line's end, or the start of
+            // an empty line.
+            int lineStart = this._lineStarts[place.iLine];
+            int y = place.iLine * this.CharHeight;
+            if (position > lineStart && lineStart < this.TextLength)
+            {
+                y = this.GetPositionFromCharIndex(lineStart).Y;
+            }
+            return new Point(this.LeftPadding + place.iChar * this.CharWidth, y);
+        }
+
+        public void DoSelectionVisible()
+        {
+            this.ScrollToCaret();
+        }
+
+        #endregion
+
+        #region Folding
+
+        /// <summary>
+        /// First line of the innermost folding block around the caret, -1 when none.
+        /// </summary>
+        public int StartFoldingLine
+        {
+            get { return this.FindFoldingBlock(this.Selection.Start.iLine).Item1; }
+        }
+
+        /// <summary>
+        /// Last line of the innermost folding block around the caret, -1 when none.
+        /// </summary>
+        public int EndFoldingLine
+        {
+            get { return this.FindFoldingBlock(this.Selection.Start.iLine).Item2; }
+        }
+
+        public void CollapseAllFoldingBlocks()
+        {
+            for (int i = 0; i < this.LinesCount; i++)
+            {
+                if (this.GetBlockEnd(i) > i)
+                {
+                    this._collapsedBlocks.Add(i);
+                }
+            }
+        }
+
+        public void ExpandAllFoldingBlocks()
+        {
+            this._collapsedBlocks.Clear();
+        }
+
+        /// <summary>
+        /// A Python block: a line ending in ':' and the following lines indented deeper. Returns
+        /// its last line, or -1 when the line starts no block.
+        /// </summary>
+        private int GetBlockEnd(int iLine)
+        {
+            if (this.Language != Language.Python || !this.GetLineText(iLine).TrimEnd().EndsWith(":"))
+            {
+                return -1;
+            }
+            int indent = GetIndent(this.GetLineText(iLine));
+            int end = -1;
+            for (int i = iLine + 1; i < this.LinesCount; i++)
+            {
+                string text = this.GetLineText(i);
+                if (text.Trim().Length == 0)
+                {
+                    continue;
+                }
+                if (GetIndent(text) <= indent)
+                {
+                    break;
+                }
+                end = i;
+            }
+            return end;
+        }
+
+        private Tuple<int, int> FindFoldingBlock(int iLine)
+        {
+            for (int start = iLine; start >= 0; start--)
+            {
+                int end = this.GetBlockEnd(start);
+                if (end >= iLine)
+                {
+                    return Tuple.Create(start, end);
+                }
+            }
+            return Tuple.Create(-1, -1);
+        }
+
+        private static int GetIndent(string text)
+        {
+            int indent = 0;
+            foreach (char c in text)
+            {
+                if (c == ' ') indent++;
+                else if (c == '\t') indent += 4;
+                else break;
+            }
+            return indent;
+        }
+
+        #endregion
+
+        #region Find and replace dialogs
+
+        public void ShowFindDialog(string findText)
+        {
+            this.ShowFindForm(findText, false);
+        }
+
+        public void ShowReplaceDialog(string findText)
+        {
+            this.ShowFindForm(findText, true);
+        }
+
+        private void ShowFindForm(string findText, bool replace)
+        {
+            if (this._findForm == null || this._findForm.IsDisposed)
+            {
+                this._findForm = new FindForm(this);
+            }
+            this._findForm.ShowFor(findText, replace);
+        }
+
+        /// <summary>
+        /// Selects the next match after the selection, wrapping to the start; false when none.
+        /// </summary>
+        internal bool FindNext(string findText)
+        {
+            if (string.IsNullOrEmpty(findText))
+            {
+                return false;
+            }
+            int from = this.SelectionStart + this.SelectionLength;
+            int index = from <= this.TextLength ? this.Text.IndexOf(findText, from, StringComparison.OrdinalIgnoreCase) : -1;
+            if (index < 0)
+            {
+                index = this.Text.IndexOf(findText, StringComparison.OrdinalIgnoreCase);
+            }
+            if (index < 0)
+            {
+                return false;
+            }
+            this.Select(index, findText.Length);
+            this.OnSelectionChanged();
+            this.ScrollToCaret();
+            return true;
+        }
+
+        /// <summary>
+        /// Replaces the selected match, then selects the next one.
+        /// </summary>
+        internal void ReplaceNext(string findText, string replaceText)
+        {
+            if (string.Equals(this.SelectedText, findText, StringComparison.OrdinalIgnoreCase) && this.SelectionLength > 0)
+            {
+                this.InsertText(replaceText);
+            }
+            this.FindNext(findText);
+        }
+
+        internal void ReplaceAll(string findText, string replaceText)
+        {
+            if (string.IsNullOrEmpty(findText))
+            {
+                return;
+            }
+            this.Text = Regex.Replace(this.Text, Regex.Escape(findText), (replaceText ?? "").Replace("$", "$$"), RegexOptions.IgnoreCase);
+        }
+
+        #endregion
+
+        #region Places
+
+        /// <summary>
+        /// Selects from one place to another; the start is the smaller one.
+        /// </summary>
+        internal void Select(Place start, Place end)
+        {
+            int p1 = this.PlaceToPosition(start);
+            int p2 = this.PlaceToPosition(end);
+            this.Select(Math.Min(p1, p2), Math.Abs(p2 - p1));
+            this.OnSelectionChanged();
+        }
+
+        internal Tuple<Place, Place> SelectionPlaces()
+        {
+            int start = this.SelectionStart;
+            return Tuple.Create(this.PositionToPlace(start), this.PositionToPlace(start + this.SelectionLength));
+        }
+
+        internal int PlaceToPosition(Place place)
+        {
+            int iLine = Math.Max(0, Math.Min(place.iLine, this.LinesCount - 1));
+            int iChar = Math.Max(0, Math.Min(place.iChar, this.GetLineLength(iLine)));
+            return this._lineStarts[iLine] + iChar;
+        }
+
+        internal Place PositionToPlace(int position)
+        {
+            int iLine = this._lineStarts.BinarySearch(position);
+            if (iLine < 0)
+            {
+                iLine = ~iLine - 1;
+            }
+            return new Place(Math.Min(position - this._lineStarts[iLine], this.GetLineLength(iLine)), iLine);
+        }
+
+        #endregion
+
+        #region Overrides
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            this._lineStarts = new List<int> { 0 };
+            string text = this.Text;
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (text[i] == '\n')
+                {
+                    this._lineStarts.Add(i + 1);
+                }
+            }
+            if (!this._isLoading)
+            {
+                this.IsChanged = true;
+            }
+            base.OnTextChanged(e);
+            this.TextChanged?.Invoke(this, new TextChangedEventArgs());
+            this.OnSelectionChanged();
+        }
+
+        /// <summary>
+        /// A key that a KeyDown handler marks handled goes no further, as in the real control.
+        /// Ctrl+F and Ctrl+H open the find and replace dialogs.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Handled)
+            {
+                e.SuppressKeyPress = true;
+                return;
+            }
+            if (e.KeyData == (Keys.Control | Keys.F))
+            {
+                this.ShowFindDialog(this.SelectedText);
+                e.Handled = e.SuppressKeyPress = true;
+            }
+            else if (e.KeyData == (Keys.Control | Keys.H))
+            {
+                this.ShowReplaceDialog(this.SelectedText);
+                e.Handled = e.SuppressKeyPress = true;
+            }
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            this.OnSelectionChanged();
+            base.OnKeyUp(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            this.OnSelectionChanged();
+            base.OnMouseUp(e);
+        }
+
+        private void OnSelectionChanged()
+        {
+            this.SelectionChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        #endregion
+    }
+}
