@@ -17,6 +17,7 @@ namespace CALDAZA.PythonIron
 		private System.IO.MemoryStream _stdout_memory;
 		private System.IO.StreamReader _stdout;
 		private ConcurrentDictionary<string, string> _referencedAssemblies;
+		private string[] _libraryPaths;
 
 		public PyEngine(string name, string engine_home = null, params string[] searching_path)
 			: base()
@@ -246,13 +247,16 @@ namespace CALDAZA.PythonIron
 				// streams are rebuilt, so imported modules and search paths set on the engine
 				// persist.
 				this._engine = Python.CreateEngine();
+				// The engine's own search paths hold the Python library (lib/ beside IronPython),
+				// which the editor's inspect and importlib calls need after any Reset.
+				this._libraryPaths = this._engine.GetSearchPaths().ToArray();
 			}
 			this._scope = this._engine.CreateScope();
 			this.SearchingPath = searching_path;
 
 			if (searching_path != null)
 			{
-				this._engine.SetSearchPaths(searching_path);
+				this._engine.SetSearchPaths(searching_path.Concat(this._libraryPaths).ToArray());
 			}
 
 			this._stdout_memory?.Close();

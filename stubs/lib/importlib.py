@@ -12,7 +12,8 @@ def reload(module):
     filename = getattr(module, '__file__', None)
     if not filename:
         raise ImportError('module %s has no source file' % module.__name__)
-    with open(filename) as f:
-        source = f.read()
+    # Binary read: text mode needs the encodings package, which is not here.
+    with open(filename, 'rb') as f:
+        source = f.read().decode('utf-8')
     exec(compile(source, filename, 'exec'), module.__dict__)
     return module

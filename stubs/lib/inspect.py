@@ -63,8 +63,9 @@ def _indent(line):
 def getsource(obj):
     """Source text of a module, or of a class's, function's or method's block."""
     obj = _unwrap(obj)
-    with open(getsourcefile(obj)) as f:
-        lines = f.read().splitlines(True)
+    # Binary read: text mode needs the encodings package, which is not here.
+    with open(getsourcefile(obj), 'rb') as f:
+        lines = f.read().decode('utf-8').splitlines(True)
     if ismodule(obj):
         return ''.join(lines)
     if isfunction(obj):
