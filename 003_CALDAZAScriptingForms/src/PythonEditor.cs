@@ -152,6 +152,7 @@ namespace CALDAZA.Scripting.Forms
             // Made through NewEditor with isReadonly, so no typing handlers are attached.
             // Undocked, it floats at the location ListParameters computes.
             this._hintbox.Dock = DockStyle.None;
+            this._hintbox.Visible = false;
             this._hintbox.ReadOnly = true;
             this._hintbox.TabStop = false;
             this._hintbox.ContextMenuStrip = null;
@@ -2471,8 +2472,9 @@ namespace CALDAZA.Scripting.Forms
             {
                 return;
             }
-            // Only the tree node goes; nothing on disk is touched.
-            this.trvProject.Nodes.Remove(this.trvProject.SelectedNode);
+            // Only the tree node goes; nothing on disk is touched. The node removes itself, since
+            // Mono's root collection only removes its own direct children.
+            this.trvProject.SelectedNode.Remove();
         }
 
         /// <summary>
