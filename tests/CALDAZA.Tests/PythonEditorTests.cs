@@ -11,16 +11,16 @@ using Xunit;
 namespace CALDAZA.Tests
 {
     /// <summary>
-    /// The editor's jobs, through its menu items, keys and handlers, on a real PyEngine.
+    /// An editor window on a real PyEngine, reached through its menu items, keys and handlers.
     /// </summary>
-    public class PythonEditorTests : IDisposable
+    public abstract class EditorFixture : IDisposable
     {
-        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        protected const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         protected readonly string _folder = Path.Combine(Path.GetTempPath(), "ed" + Guid.NewGuid().ToString("N"));
         protected readonly PyEngine _engine = new PyEngine("editor", null, PyEngineTests.LibFolder);
         protected readonly PythonEditor _form;
 
-        public PythonEditorTests()
+        protected EditorFixture()
         {
             Directory.CreateDirectory(this._folder);
             this._form = new PythonEditor(this._engine, true, true);
@@ -124,7 +124,13 @@ namespace CALDAZA.Tests
             timer.Start();
         }
         #endregion
+    }
 
+    /// <summary>
+    /// The editor's jobs.
+    /// </summary>
+    public class PythonEditorTests : EditorFixture
+    {
         [Fact]
         public void StartShowsOneNewTabAndTheProjectRoot()
         {
@@ -230,7 +236,7 @@ namespace CALDAZA.Tests
         /// <summary>
         /// Rename from the node's menu: the label edit ends with the new text.
         /// </summary>
-        void Rename(TreeView tree, TreeNode node, string label)
+        protected void Rename(TreeView tree, TreeNode node, string label)
         {
             tree.SelectedNode = node;
             this.Click("mntRenameNode");

@@ -1,0 +1,124 @@
+using CALDAZA.Scripting.Forms;
+using FastColoredTextBoxNS;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CALDAZA.Tests
+{
+    /// <summary>
+    /// Find In Files and Replace In Files over the editor's open documents.
+    /// </summary>
+    public class FindWindowTests : EditorFixture
+    {
+        FindWindow _window;
+
+        public FindWindowTests()
+        {
+            this._form.OpenFile(this.WriteFile("a.py", "foo = 1\nFoo2 = foo\n"));
+            this._form.OpenFile(this.WriteFile("b.py", "x = foo\n"));
+        }
+
+        T Part<T>(string name)
+        {
+            return Get<T>(this._window, name);
+        }
+
+        void Show(bool replace, string find)
+        {
+            if (replace) FindWindow.ShowReplace(this._form);
+            else FindWindow.ShowFind(this._form);
+            this._window = Get<FindWindow>(typeof(FindWindow), "Current");
+            this.Part<TextBox>("txtFind").Text = find;
+        }
+
+        void Press(string button)
+        {
+            this.Part<Button>(button).PerformClick();
+        }
+
+        /// <summary>
+        /// Enter in the find box lists every hit.
+        /// </summary>
+        string[] FindAll()
+        {
+            typeof(FindWindow).GetMethod("txtFind_KeyPress", Private)
+                .Invoke(this._window, new object[] { null, new KeyPressEventArgs('\r') });
+            return this.Rows();
+        }
+
+        string[] Rows()
+        {
+            return this.Part<ListView>("ltvResult").Items.Cast<ListViewItem>()
+                .Select(i => string.Join(" ", new[] { i.SubItems[1].Text.Substring(i.SubItems[1].Text.Length - 4), i.SubItems[2].Text, i.SubItems[3].Text })).ToArray();
+        }
+
+        [Fact]
+        public void FindNextAndPreviousStepThroughTheHitsOfAllDocuments()
+        {
+            this.Show(false, "foo");
+            this.Press("btnFindNext");
+            Assert.Equal(new[] { "a.py 1 1", "a.py 2 1", "a.py 2 8", "b.py 1 5" }, this.Rows());
+            Assert.Equal("a.py", this.Tabs.SelectedTab.Text);
+            Assert.Equal(new Place(0, 0), this.Editor.Selection.Start);
+
+            this.Press("btnFindNext");
+            Assert.Equal("Foo", this.Editor.SelectedText);
+            this.Press("btnFindPrevious");
+            this.Press("btnFindPrevious");
+            Assert.Equal("b.py", this.Tabs.SelectedTab.Text);
+            Assert.Equal(new Place(4, 0), this.Editor.Selection.Start);
+
+            var list = this.Part<ListView>("ltvResult");
+            list.Items[2].Selected = true;
+            typeof(FindWindow).GetMethod("ltvResult_MouseDoubleClick", Private)
+                .Invoke(this._window, new object[] { list, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+            Assert.Equal("a.py", this.Tabs.SelectedTab.Text);
+            Assert.Equal(new Place(7, 1), this.Editor.Selection.Start);
+        }
+
+        [Fact]
+        public void OptionsScopeAndColumnSortingShapeTheHits()
+        {
+            this.Show(false, "foo");
+            this.Part<CheckBox>("chkMatchCase").Checked = true;
+            Assert.Equal(3, this.FindAll().Length);
+            this.Part<CheckBox>("chkMatchCase").Checked = false;
+            this.Part<CheckBox>("chkMatchWholeWord").Checked = true;
+            Assert.DoesNotContain("a.py 2 1", this.FindAll());
+            this.Part<CheckBox>("chkMatchWholeWord").Checked = false;
+            this.Part<TextBox>("txtFind").Text = "f.o";
+            Assert.Empty(this.FindAll());
+            this.Part<CheckBox>("chkUseRegx").Checked = true;
+            Assert.Equal(4, this.FindAll().Length);
+
+            this.Part<ComboBox>("cmbLookInScope").SelectedIndex = 0;
+            Assert.Equal(new[] { "b.py 1 5" }, this.FindAll());
+
+            this.Part<ComboBox>("cmbLookInScope").SelectedIndex = 2;
+            this.FindAll();
+            var sort = typeof(FindWindow).GetMethod("ltvResult_ColumnClick", Private);
+            sort.Invoke(this._window, new object[] { null, new ColumnClickEventArgs(3) });
+            Assert.Equal(new[] { "1", "1", "5", "8" }, this.Rows().Select(r => r.Split(' ')[2]));
+            sort.Invoke(this._window, new object[] { null, new ColumnClickEventArgs(3) });
+            Assert.Equal(new[] { "8", "5", "1", "1" }, this.Rows().Select(r => r.Split(' ')[2]));
+        }
+
+        [Fact]
+        public void ReplaceNextAndReplaceAllChangeTheDocuments()
+        {
+            this.Show(true, "foo");
+            this.Part<TextBox>("txtReplace").Text = "bar";
+            this.Press("btnReplaceNext");
+            this.Press("btnFindNext");
+            this.Press("btnReplaceNext");
+            Assert.Equal("bar = 1\nFoo2 = foo\n", this.Editor.Text);
+
+            this.Press("btnReplaceAll");
+            Assert.Empty(this.Rows());
+            var texts = this.Tabs.TabPages.Cast<TabPage>().Select(t => ((FastColoredTextBox)t.Tag).Text).ToArray();
+            Assert.Equal(new[] { "", "bar = 1\nbar2 = bar\n", "x = bar\n" }, texts);
+        }
+    }
+}
