@@ -23,7 +23,12 @@ namespace CALDAZA.Scripting.Forms
         {
             this._editor = editor;
             this.InitializeComponent();
+            // Read again whenever the window is shown or activated.
             this.Activated += (sender, e) => this.RefreshVariables();
+            this.VisibleChanged += (sender, e) =>
+            {
+                if (this.Visible) this.RefreshVariables();
+            };
             this.FormClosing += (sender, e) =>
             {
                 if (e.CloseReason == CloseReason.UserClosing)

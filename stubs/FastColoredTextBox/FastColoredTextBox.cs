@@ -35,7 +35,7 @@ namespace FastColoredTextBoxNS
             this.AcceptsTab = true;
             this.AcceptsReturn = true;
             this.WordWrap = false;
-            this.ScrollBars = ScrollBars.Both;
+            this.HideSelection = false;
             this._fontSize100 = this.Font.Size;
             this.VerticalScroll = new ScrollValue();
         }
@@ -145,6 +145,7 @@ namespace FastColoredTextBoxNS
                 }
                 this._zoom = value;
                 base.Font = new Font(base.Font.FontFamily, this._fontSize100 * value / 100, base.Font.Style, base.Font.Unit);
+                this.UpdateScrollBars();
                 this.ZoomChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -258,15 +259,17 @@ namespace FastColoredTextBoxNS
             {
                 return this.GetPositionFromCharIndex(position);
             }
-            // Past the last character: one character width after the line's end, or the start of
-            // an empty line.
-            int lineStart = this._lineStarts[place.iLine];
-            int y = place.iLine * this.CharHeight;
-            if (position > lineStart && lineStart < this.TextLength)
+            // Past the last character: one character after it, or the start of a new last line.
+            if (position == 0)
             {
-                y = this.GetPositionFromCharIndex(lineStart).Y;
+                return Point.Empty;
             }
-            return new Point(this.LeftPadding + place.iChar * this.CharWidth, y);
+            Point last = this.GetPositionFromCharIndex(position - 1);
+            if (position > this._lineStarts[place.iLine])
+            {
+                return new Point(last.X + this.CharWidth, last.Y);
+            }
+            return new Point(this.GetPositionFromCharIndex(0).X, last.Y + this.CharHeight);
         }
 
         public void DoSelectionVisible()
@@ -489,6 +492,7 @@ namespace FastColoredTextBoxNS
             {
                 this.IsChanged = true;
             }
+            this.UpdateScrollBars();
             base.OnTextChanged(e);
             this.TextChanged?.Invoke(this, new TextChangedEventArgs());
             this.OnSelectionChanged();
@@ -528,6 +532,42 @@ namespace FastColoredTextBoxNS
         {
             this.OnSelectionChanged();
             base.OnMouseUp(e);
+        }
+
+        /// <summary>
+        /// Scroll bars show only where the text does not fit.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            this.UpdateScrollBars();
+        }
+
+        private void UpdateScrollBars()
+        {
+            var bars = ScrollBars.None;
+            if (this.LinesCount * this.CharHeight > this.ClientSize.Height)
+            {
+                bars |= ScrollBars.Vertical;
+            }
+            if (this.GetMaxLineWidth() > this.ClientSize.Width)
+            {
+                bars |= ScrollBars.Horizontal;
+            }
+            if (this.ScrollBars != bars)
+            {
+                this.ScrollBars = bars;
+            }
+        }
+
+        private int GetMaxLineWidth()
+        {
+            int max = 0;
+            for (int i = 0; i < this.LinesCount; i++)
+            {
+                max = Math.Max(max, this.GetLineLength(i));
+            }
+            return max * this.CharWidth;
         }
 
         private void OnSelectionChanged()

@@ -446,9 +446,9 @@ namespace CALDAZA.Tests
             this._engine.Execute("count = 3\nname = 'n'\n_hidden = 1");
             this.Click("mntVariableWindow");
             var window = (VariableWindow)typeof(PythonEditor).GetProperty("VariablesWindow", Private).GetValue(this._form);
-            typeof(VariableWindow).GetMethod("RefreshVariables", Private).Invoke(window, null);
-            var rows = Get<ListView>(window, "ltvVariables").Items.Cast<ListViewItem>()
-                .Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToList();
+            Func<string[]> read = () => Get<ListView>(window, "ltvVariables").Items.Cast<ListViewItem>()
+                .Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+            var rows = read();
             Assert.Contains("count int 3", rows);
             Assert.Contains("name str 'n'", rows);
             Assert.DoesNotContain(rows, r => r.StartsWith("_"));
@@ -456,8 +456,10 @@ namespace CALDAZA.Tests
             window.Close();
             Assert.False(window.Visible);
             Assert.False(window.IsDisposed);
+            this._engine.Execute("more = 1.5");
             this.Click("mntVariableWindow");
             Assert.True(window.Visible);
+            Assert.Contains("more float 1.5", read());
         }
 
         [Fact]
