@@ -119,7 +119,7 @@ namespace FastColoredTextBoxNS
         }
 
         /// <summary>
-        /// The font at 100 percent; the control shows it scaled by Zoom.
+        /// The font shown at the current zoom; Zoom rescales it from its size at 100 percent.
         /// </summary>
         public override Font Font
         {
