@@ -102,8 +102,8 @@ namespace CALDAZA.Scripting.Forms
             {
                 Current = new FindWindow(form);
             }
-            // Setting Checked raises rdbReplace_CheckedChanged, which shows or hides the replace
-            // controls.
+            // Setting Checked raises rdbReplace_CheckedChanged on a change, which shows or hides
+            // the replace controls; they start hidden.
             Current.rdbReplace.Checked = false;
             Current.Show();
         }
@@ -179,7 +179,7 @@ namespace CALDAZA.Scripting.Forms
             }
 
             var rangeList = this.FindAll(editors.ToArray(), textToFind, option);
-            this.ltvResult.Visible = false;
+            this.ltvResult.BeginUpdate();
 
             // Clear the result list
             this.ClearResult();
@@ -207,7 +207,7 @@ namespace CALDAZA.Scripting.Forms
                 this.ltvResult.Columns[i].Width = this.ltvResult.Columns[i].Width + 10;
             }
 
-            this.ltvResult.Visible = true;
+            this.ltvResult.EndUpdate();
         }
 
         private List<Range[]> FindAll(Tuple<FastColoredTextBox, string>[] sources, string pattern, RegexOptions option)
@@ -272,7 +272,19 @@ namespace CALDAZA.Scripting.Forms
 
             Range range = item.Tag as Range;
             string file = item.SubItems[1].Text;
+            int shift = text.Length - range.TextLength;
             _form.ReplaceText(file, text);
+
+            // Later hits on the same line of that file move with the replaced text.
+            foreach (ListViewItem other in this.ltvResult.Items)
+            {
+                Range hit = other.Tag as Range;
+                if (other != item && other.SubItems[1].Text == file && hit.Start.iLine == range.End.iLine && hit.Start.iChar >= range.End.iChar)
+                {
+                    int endShift = hit.End.iLine == range.End.iLine ? shift : 0;
+                    other.Tag = new Range(hit.tb, new Place(hit.Start.iChar + shift, hit.Start.iLine), new Place(hit.End.iChar + endShift, hit.End.iLine));
+                }
+            }
         }
 
 
@@ -740,6 +752,7 @@ namespace CALDAZA.Scripting.Forms
             this.lblReplace.Size = new System.Drawing.Size(63, 19);
             this.lblReplace.TabIndex = 33;
             this.lblReplace.Text = "Replace";
+            this.lblReplace.Visible = false;
             // 
             // rdbFind
             // 

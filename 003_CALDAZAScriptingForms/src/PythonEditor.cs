@@ -2116,6 +2116,9 @@ namespace CALDAZA.Scripting.Forms
                     Directory.Move(file, newdir);
                     e.Node.Tag = newdir;
                     e.CancelEdit = false;
+                    // The children hold the old paths: rebuild them from disk as Refresh does.
+                    e.Node.Nodes.Clear();
+                    this.CreateProjectTree(newdir, e.Node);
                 }
                 else
                 {

@@ -11,7 +11,7 @@ namespace CALDAZA.VCF35.Camera.Driver.Stub
 {
     /// <summary>
     /// Simulated camera driver, DriverName "Stub". A config line "index@Stub@id" adds a camera
-    /// with that ID at that index.
+    /// with that ID at that index; a later line of an index already taken is refused.
     /// </summary>
     public class StubCamMgrWrap : CamMgrWrap
     {
@@ -62,7 +62,12 @@ namespace CALDAZA.VCF35.Camera.Driver.Stub
         {
             if( string.IsNullOrEmpty( arg ) )
                 return false;
-            lock( m_lock ) { m_dicCams[index] = new SimCamera() { Id = arg }; }
+            lock( m_lock )
+            {
+                if( m_dicCams.ContainsKey( index ) )
+                    return false;
+                m_dicCams[index] = new SimCamera() { Id = arg };
+            }
             return true;
         }
 
@@ -85,8 +90,8 @@ namespace CALDAZA.VCF35.Camera.Driver.Stub
             {
                 if( !m_dicCams.TryGetValue( index, out cam ) )
                     return ECamReturnCode.Error;
-                int w = cam.Settings["Width"], h = cam.Settings["Height"];
-                frame = new byte[ w * h ];
+                int w = cam.Settings["Width"], h = cam.Settings["Height"], f = cam.Settings["Format"];
+                frame = new byte[ w * h * f ];
                 cam.FrameCount++;
                 for( int l=0; l<frame.Length; l++ )
                     frame[l] = (byte)( cam.FrameCount + l );

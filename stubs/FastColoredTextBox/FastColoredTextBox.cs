@@ -1,7 +1,8 @@
 // Stand-in for the FastColoredTextBox control, which no registry here serves. Written for this
 // project from the members the editor calls: a multiline TextBox with places and ranges counted
-// from the text itself, Python folding blocks, zoom and a small find / replace dialog. It draws no
-// colours, line numbers or folding marks; the appearance settings are plain properties.
+// from the text itself, Python folding blocks that collapse by hiding their lines from view, zoom
+// and a small find / replace dialog. It draws no colours, line numbers or folding marks; the
+// appearance settings are plain properties.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,9 +20,14 @@ namespace FastColoredTextBoxNS
     public class FastColoredTextBox : TextBox, ISupportInitialize
     {
         private readonly Range _selection;
-        private readonly HashSet<int> _collapsedBlocks = new HashSet<int>();
         private List<int> _lineStarts = new List<int> { 0 };
         private bool _isLoading;
+        // While blocks are collapsed the box shows only the visible lines: _fullText holds the
+        // whole text, _visibleLines the shown lines and _shownLineStarts where they start.
+        private string _fullText;
+        private List<int> _visibleLines;
+        private List<int> _shownLineStarts;
+        private bool _isFolding;
         private int _zoom = 100;
         private float _fontSize100;
         private int _charHeight100 = 14;
@@ -38,6 +44,8 @@ namespace FastColoredTextBoxNS
             this.HideSelection = false;
             this._fontSize100 = this.Font.Size;
             this.VerticalScroll = new ScrollValue();
+            // Mono's own text box menu would win over the assigned ContextMenuStrip.
+            this.ContextMenu = null;
         }
 
         #region Events
@@ -155,6 +163,48 @@ namespace FastColoredTextBoxNS
         #region Text
 
         /// <summary>
+        /// The whole text, hidden lines included; setting it shows the hidden lines first.
+        /// </summary>
+        public override string Text
+        {
+            get { return this._fullText ?? base.Text; }
+            set
+            {
+                this.ExpandAllFoldingBlocks();
+                base.Text = value;
+            }
+        }
+
+        /// <summary>
+        /// The lines of the whole text.
+        /// </summary>
+        public new string[] Lines
+        {
+            get
+            {
+                var lines = new string[this.LinesCount];
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    lines[i] = this.GetLineText(i);
+                }
+                return lines;
+            }
+        }
+
+        /// <summary>
+        /// The selected part of the whole text; setting it shows the hidden lines first.
+        /// </summary>
+        public new string SelectedText
+        {
+            get { return this._selection.Text; }
+            set
+            {
+                this.ExpandAllFoldingBlocks();
+                base.SelectedText = value;
+            }
+        }
+
+        /// <summary>
         /// True after an edit, false after OpenFile and SaveToFile.
         /// </summary>
         public bool IsChanged { get; set; }
@@ -176,7 +226,7 @@ namespace FastColoredTextBoxNS
         /// </summary>
         public Range Range
         {
-            get { return new Range(this, new Place(0, 0), this.PositionToPlace(this.TextLength)); }
+            get { return new Range(this, new Place(0, 0), new Place(this.GetLineLength(this.LinesCount - 1), this.LinesCount - 1)); }
         }
 
         public int LinesCount
@@ -196,7 +246,7 @@ namespace FastColoredTextBoxNS
                 throw new ArgumentOutOfRangeException("iLine");
             }
             int start = this._lineStarts[iLine];
-            int end = iLine + 1 < this.LinesCount ? this._lineStarts[iLine + 1] - 1 : this.TextLength;
+            int end = iLine + 1 < this.LinesCount ? this._lineStarts[iLine + 1] - 1 : this.Text.Length;
             string text = this.Text.Substring(start, end - start);
             return text.EndsWith("\r") ? text.Substring(0, text.Length - 1) : text;
         }
@@ -254,7 +304,7 @@ namespace FastColoredTextBoxNS
 
         public Point PlaceToPoint(Place place)
         {
-            int position = this.PlaceToPosition(place);
+            int position = this.PlaceToShown(place);
             if (position < this.TextLength)
             {
                 return this.GetPositionFromCharIndex(position);
@@ -265,7 +315,7 @@ namespace FastColoredTextBoxNS
                 return Point.Empty;
             }
             Point last = this.GetPositionFromCharIndex(position - 1);
-            if (position > this._lineStarts[place.iLine])
+            if (position > (this._shownLineStarts ?? this._lineStarts)[this.ToShownLine(place.iLine)])
             {
                 return new Point(last.X + this.CharWidth, last.Y);
             }
@@ -297,20 +347,88 @@ namespace FastColoredTextBoxNS
             get { return this.FindFoldingBlock(this.Selection.Start.iLine).Item2; }
         }
 
+        /// <summary>
+        /// Shows each outermost block as its first line only. The text stays as it is.
+        /// </summary>
         public void CollapseAllFoldingBlocks()
         {
+            this.ExpandAllFoldingBlocks();
+            var visible = new List<int>();
             for (int i = 0; i < this.LinesCount; i++)
             {
-                if (this.GetBlockEnd(i) > i)
-                {
-                    this._collapsedBlocks.Add(i);
-                }
+                visible.Add(i);
+                i = Math.Max(i, this.GetBlockEnd(i));
+            }
+            if (visible.Count == this.LinesCount)
+            {
+                return;
+            }
+
+            var selection = this.SelectionPlaces();
+            var shown = new StringBuilder();
+            this._shownLineStarts = new List<int>();
+            foreach (int iLine in visible)
+            {
+                this._shownLineStarts.Add(shown.Length);
+                shown.Append(this.GetLineText(iLine)).Append('\n');
+            }
+            this._fullText = base.Text;
+            this._visibleLines = visible;
+            this.SetShownText(shown.ToString(0, shown.Length - 1));
+            this.SelectShown(selection.Item1, selection.Item2);
+        }
+
+        /// <summary>
+        /// Shows the hidden lines again.
+        /// </summary>
+        public void ExpandAllFoldingBlocks()
+        {
+            if (this._fullText == null)
+            {
+                return;
+            }
+            var selection = this.SelectionPlaces();
+            string text = this._fullText;
+            this._fullText = null;
+            this._visibleLines = null;
+            this._shownLineStarts = null;
+            this.SetShownText(text);
+            this.Select(selection.Item1, selection.Item2);
+        }
+
+        /// <summary>
+        /// Puts text in the box without it counting as a change of the text.
+        /// </summary>
+        private void SetShownText(string text)
+        {
+            this._isFolding = true;
+            try
+            {
+                base.Text = text;
+            }
+            finally
+            {
+                this._isFolding = false;
             }
         }
 
-        public void ExpandAllFoldingBlocks()
+        private bool IsHidden(int iLine)
         {
-            this._collapsedBlocks.Clear();
+            return this._visibleLines != null && this._visibleLines.BinarySearch(iLine) < 0;
+        }
+
+        /// <summary>
+        /// The shown line that holds the line: the line itself, or the first line of its
+        /// collapsed block.
+        /// </summary>
+        private int ToShownLine(int iLine)
+        {
+            if (this._visibleLines == null)
+            {
+                return iLine;
+            }
+            int shownLine = this._visibleLines.BinarySearch(iLine);
+            return shownLine >= 0 ? shownLine : ~shownLine - 1;
         }
 
         /// <summary>
@@ -398,7 +516,8 @@ namespace FastColoredTextBoxNS
             {
                 return false;
             }
-            int from = this.SelectionStart + this.SelectionLength;
+            this.ExpandAllFoldingBlocks();
+            int from = this.SelectionStart + base.SelectedText.Length;
             int index = from <= this.TextLength ? this.Text.IndexOf(findText, from, StringComparison.OrdinalIgnoreCase) : -1;
             if (index < 0)
             {
@@ -440,12 +559,22 @@ namespace FastColoredTextBoxNS
         #region Places
 
         /// <summary>
-        /// Selects from one place to another; the start is the smaller one.
+        /// Selects from one place to another; the start is the smaller one. A place in a hidden
+        /// line shows the hidden lines first.
         /// </summary>
         internal void Select(Place start, Place end)
         {
-            int p1 = this.PlaceToPosition(start);
-            int p2 = this.PlaceToPosition(end);
+            if (this.IsHidden(start.iLine) || this.IsHidden(end.iLine))
+            {
+                this.ExpandAllFoldingBlocks();
+            }
+            this.SelectShown(start, end);
+        }
+
+        private void SelectShown(Place start, Place end)
+        {
+            int p1 = this.PlaceToShown(start);
+            int p2 = this.PlaceToShown(end);
             this.Select(Math.Min(p1, p2), Math.Abs(p2 - p1));
             this.OnSelectionChanged();
         }
@@ -453,9 +582,13 @@ namespace FastColoredTextBoxNS
         internal Tuple<Place, Place> SelectionPlaces()
         {
             int start = this.SelectionStart;
-            return Tuple.Create(this.PositionToPlace(start), this.PositionToPlace(start + this.SelectionLength));
+            // Mono's SelectionLength counts more than one character per line break.
+            return Tuple.Create(this.ShownToPlace(start), this.ShownToPlace(start + base.SelectedText.Length));
         }
 
+        /// <summary>
+        /// Position of the place in the whole text.
+        /// </summary>
         internal int PlaceToPosition(Place place)
         {
             int iLine = Math.Max(0, Math.Min(place.iLine, this.LinesCount - 1));
@@ -463,14 +596,35 @@ namespace FastColoredTextBoxNS
             return this._lineStarts[iLine] + iChar;
         }
 
-        internal Place PositionToPlace(int position)
+        /// <summary>
+        /// Position of the place in the shown text; a hidden place goes to the end of its
+        /// block's first line.
+        /// </summary>
+        private int PlaceToShown(Place place)
         {
-            int iLine = this._lineStarts.BinarySearch(position);
-            if (iLine < 0)
+            if (this._visibleLines == null)
             {
-                iLine = ~iLine - 1;
+                return this.PlaceToPosition(place);
             }
-            return new Place(Math.Min(position - this._lineStarts[iLine], this.GetLineLength(iLine)), iLine);
+            int shownLine = this.ToShownLine(Math.Max(0, Math.Min(place.iLine, this.LinesCount - 1)));
+            int iLine = this._visibleLines[shownLine];
+            int iChar = iLine == place.iLine ? Math.Max(0, Math.Min(place.iChar, this.GetLineLength(iLine))) : this.GetLineLength(iLine);
+            return this._shownLineStarts[shownLine] + iChar;
+        }
+
+        /// <summary>
+        /// The place at a position of the shown text.
+        /// </summary>
+        private Place ShownToPlace(int position)
+        {
+            var lineStarts = this._shownLineStarts ?? this._lineStarts;
+            int shownLine = lineStarts.BinarySearch(position);
+            if (shownLine < 0)
+            {
+                shownLine = ~shownLine - 1;
+            }
+            int iLine = this._visibleLines == null ? shownLine : this._visibleLines[shownLine];
+            return new Place(Math.Min(position - lineStarts[shownLine], this.GetLineLength(iLine)), iLine);
         }
 
         #endregion
@@ -479,6 +633,10 @@ namespace FastColoredTextBoxNS
 
         protected override void OnTextChanged(EventArgs e)
         {
+            if (this._isFolding)
+            {
+                return;
+            }
             this._lineStarts = new List<int> { 0 };
             string text = this.Text;
             for (int i = 0; i < text.Length; i++)
@@ -500,10 +658,16 @@ namespace FastColoredTextBoxNS
 
         /// <summary>
         /// A key that a KeyDown handler marks handled goes no further, as in the real control.
-        /// Ctrl+F and Ctrl+H open the find and replace dialogs.
+        /// Ctrl+F and Ctrl+H open the find and replace dialogs. A key that edits the text shows
+        /// the hidden lines first.
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete || e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab
+                || (e.Control && (e.KeyCode == Keys.V || e.KeyCode == Keys.X || e.KeyCode == Keys.Z || e.KeyCode == Keys.Y)))
+            {
+                this.ExpandAllFoldingBlocks();
+            }
             base.OnKeyDown(e);
             if (e.Handled)
             {
@@ -519,6 +683,36 @@ namespace FastColoredTextBoxNS
             {
                 this.ShowReplaceDialog(this.SelectedText);
                 e.Handled = e.SuppressKeyPress = true;
+            }
+        }
+
+        /// <summary>
+        /// Mono's text box takes Ctrl+H as Backspace; no Ctrl+H chord deletes here. A typed
+        /// character shows the hidden lines first.
+        /// </summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '\b' && (Control.ModifierKeys & Keys.Control) != 0)
+            {
+                e.Handled = true;
+                return;
+            }
+            if (!char.IsControl(e.KeyChar))
+            {
+                this.ExpandAllFoldingBlocks();
+            }
+            base.OnKeyPress(e);
+        }
+
+        /// <summary>
+        /// LostFocus is raised once the focus has moved, as on Windows, so a handler sees which
+        /// control took it.
+        /// </summary>
+        protected override void OnLostFocus(EventArgs e)
+        {
+            if (this.IsHandleCreated && !this.IsDisposed)
+            {
+                this.BeginInvoke(new Action(() => base.OnLostFocus(e)));
             }
         }
 

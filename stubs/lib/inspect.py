@@ -63,9 +63,10 @@ def _indent(line):
 def getsource(obj):
     """Source text of a module, or of a class's, function's or method's block."""
     obj = _unwrap(obj)
-    # Binary read: text mode needs the encodings package, which is not here.
+    # Binary read: text mode needs the encodings package, which is not here. As in text mode,
+    # a leading BOM goes and lines end in '\n' only.
     with open(getsourcefile(obj), 'rb') as f:
-        lines = f.read().decode('utf-8').splitlines(True)
+        lines = f.read().decode('utf-8-sig').replace('\r\n', '\n').replace('\r', '\n').splitlines(True)
     if ismodule(obj):
         return ''.join(lines)
     if isfunction(obj):

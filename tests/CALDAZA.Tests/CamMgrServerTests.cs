@@ -35,10 +35,14 @@ namespace CALDAZA.Tests
         [Fact]
         public void OpenPairsConfigLinesWithDriversInConfigOrder()
         {
-            Assert.True(this.Open("3@Stub@camA", "bad line", "-1@Stub@neg", "x@Stub@nan", "5@Other@unknown", "7@Stub@", "1@Stub@camB"));
+            Assert.True(this.Open("3@Stub@camA", "bad line", "-1@Stub@neg", "x@Stub@nan", "5@Other@unknown", "7@Stub@", "1@Stub@camB", "3@Stub@again"));
 
+            // A repeated index stays with its first line.
+            string id = null;
             Assert.Equal(new[] { 3, 1 }, this._server.GetIndexList());
             Assert.Equal(2, this._server.GetNumOfReadyCams());
+            Assert.True(this._server.GetIdByIndex(3, ref id));
+            Assert.Equal("camA", id);
 
             // A second Open is true and keeps the pairs without reading the file again.
             Assert.True(this.Open("0@Stub@other"));
@@ -121,11 +125,15 @@ namespace CALDAZA.Tests
         public void SnapAndHwTriggerHandFramesToTheCallback()
         {
             this.Open("0@Stub@cam");
+            IntPtr format = Marshal.AllocHGlobal(4);
+            Marshal.WriteInt32(format, 3);
+            this._server.Control(0, "SetFormat", format, 4);
+            Marshal.FreeHGlobal(format);
             var frames = new List<byte[]>();
             this._server.SetCallback((index, buff, size, w, h, f) =>
             {
                 Assert.Equal(0, index);
-                Assert.Equal(w * h, size);
+                Assert.Equal(640 * 480 * 3, size);
                 var copy = new byte[size];
                 Marshal.Copy(buff, copy, 0, size);
                 frames.Add(copy);

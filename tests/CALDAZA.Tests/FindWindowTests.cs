@@ -109,16 +109,17 @@ namespace CALDAZA.Tests
         public void ReplaceNextAndReplaceAllChangeTheDocuments()
         {
             this.Show(true, "foo");
-            this.Part<TextBox>("txtReplace").Text = "bar";
+            this.Part<TextBox>("txtReplace").Text = "barbaz";
             this.Press("btnReplaceNext");
             this.Press("btnFindNext");
             this.Press("btnReplaceNext");
-            Assert.Equal("bar = 1\nFoo2 = foo\n", this.Editor.Text);
+            Assert.Equal("barbaz = 1\nFoo2 = foo\n", this.Editor.Text);
 
+            // A longer replacement moves the later hit of the same line along.
             this.Press("btnReplaceAll");
             Assert.Empty(this.Rows());
             var texts = this.Tabs.TabPages.Cast<TabPage>().Select(t => ((FastColoredTextBox)t.Tag).Text).ToArray();
-            Assert.Equal(new[] { "", "bar = 1\nbar2 = bar\n", "x = bar\n" }, texts);
+            Assert.Equal(new[] { "", "barbaz = 1\nbarbaz2 = barbaz\n", "x = barbaz\n" }, texts);
         }
     }
 }

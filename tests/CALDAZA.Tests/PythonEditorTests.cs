@@ -215,6 +215,7 @@ namespace CALDAZA.Tests
             Assert.Equal("c.py", this.Tabs.SelectedTab.Text);
             this.Rename(tree, node.Nodes[0], "lib");
             Assert.True(Directory.Exists(Path.Combine(proj, "lib")));
+            Assert.Equal(Path.Combine(proj, "lib", "c.py"), node.Nodes[0].Nodes[0].Tag);
 
             this.WriteFile("proj/d.py", "");
             tree.SelectedNode = node;
@@ -349,7 +350,9 @@ namespace CALDAZA.Tests
         [Fact]
         public void GoToDefineOpensTheSourceFileAtTheDefinition()
         {
-            string file = this.WriteFile("shapes.py", "X = 1\n\ndef area(w, h):\n    return w * h\n");
+            // Saved with a BOM, as the editor saves under Mono, and CRLF line ends, as Windows
+            // editors save.
+            string file = this.WriteFile("shapes.py", "\ufeffdef area(w, h):\r\n    return w * h\r\n");
             this._engine.Reset(new[] { this._folder, PyEngineTests.LibFolder });
             this._engine.Execute("import shapes");
             this.SetText("shapes.area(1, 2)");
@@ -357,7 +360,7 @@ namespace CALDAZA.Tests
 
             this.KeyUp(Keys.F12);
             Assert.Equal("shapes.py", this.Tabs.SelectedTab.Text);
-            Assert.Equal(new Place(0, 2), this.Editor.Selection.Start);
+            Assert.Equal(new Place(0, 0), this.Editor.Selection.Start);
             Assert.Contains("Go to function \"shapes.area\" in file \"" + file + "\"", this.Console);
             Assert.False(this._engine.ContainsVariable("file"));
             Assert.False(this._engine.ContainsVariable("source"));
@@ -438,6 +441,17 @@ namespace CALDAZA.Tests
 
             this.SetText("ab\ncde", 1, 2);
             Assert.Matches(@"^Ln 2\s+Col 3 $", Get<ToolStripStatusLabel>(this._form, "tslCursor").Text);
+
+            // Collapse All Blocks shows a block as its first line; the text stays whole.
+            string text = "def f():\n    return 1\n\nclass C:\n    pass\nx = 2";
+            this._form.OpenFile(this.WriteFile("fold.py", text));
+            int lineY = this.Editor.PlaceToPoint(new Place(0, 1)).Y;
+            this.Click("mntCollapseAllBlocks");
+            Assert.Equal(lineY, this.Editor.PlaceToPoint(new Place(0, 2)).Y);
+            Assert.Equal(text, this.Editor.Text);
+            Assert.Equal("fold.py", this.Tabs.SelectedTab.Text);
+            this.Click("mntExpandAllBlocks");
+            Assert.Equal(lineY, this.Editor.PlaceToPoint(new Place(0, 1)).Y);
         }
 
         [Fact]
