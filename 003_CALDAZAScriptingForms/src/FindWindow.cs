@@ -275,14 +275,14 @@ namespace CALDAZA.Scripting.Forms
             int shift = text.Length - range.TextLength;
             _form.ReplaceText(file, text);
 
-            // Later hits on the same line of that editor move with the replaced text.
+            // Later hits on the same line of that editor move with the replaced text. Hits lie on
+            // one line each.
             foreach (ListViewItem other in this.ltvResult.Items)
             {
                 Range hit = other.Tag as Range;
-                if (other != item && hit.tb == range.tb && hit.Start.iLine == range.End.iLine && hit.Start.iChar >= range.End.iChar)
+                if (other != item && hit.tb == range.tb && hit.Start.iLine == range.Start.iLine && hit.Start.iChar >= range.End.iChar)
                 {
-                    int endShift = hit.End.iLine == range.End.iLine ? shift : 0;
-                    other.Tag = new Range(hit.tb, new Place(hit.Start.iChar + shift, hit.Start.iLine), new Place(hit.End.iChar + endShift, hit.End.iLine));
+                    other.Tag = new Range(hit.tb, new Place(hit.Start.iChar + shift, hit.Start.iLine), new Place(hit.End.iChar + shift, hit.End.iLine));
                 }
             }
         }
