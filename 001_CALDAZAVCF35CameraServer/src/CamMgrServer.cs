@@ -28,7 +28,9 @@ namespace CALDAZA.VCF35.Camera.Server
         public CamMgrServer() 
         {
             m_strCurrPath = Directory.GetCurrentDirectory();
-            m_strCamMgrWrapAssemblies = Directory.GetFiles( m_strCurrPath + @"\CamDll", @"CALDAZA.VCF35.Camera.Driver.*.dll" );
+            // Without a CamDll folder no assemblies are listed, so Open returns false.
+            if( Directory.Exists( m_strCurrPath + @"\CamDll" ) )
+                m_strCamMgrWrapAssemblies = Directory.GetFiles( m_strCurrPath + @"\CamDll", @"CALDAZA.VCF35.Camera.Driver.*.dll" );
             m_bInitialized = false;
             m_listCamMgrWrap = new List<CamMgrWrap>();
             m_listPairIndex = new List<TPairIndex>();
@@ -267,9 +269,9 @@ namespace CALDAZA.VCF35.Camera.Server
         {
             for( int l=0; l<m_listCamMgrWrap.Count; l++ )
             {
-                // The buffer size used is the value at call time, so AsyncBuffSize must be set
-                // before this call to take effect.
-                m_listCamMgrWrap[l].ProcessImaging( m_nAsyncBuffSize, true, nWakeUpTm );
+                // The buffer size and isAsyncBuffCall used are the values at call time, so both
+                // must be set before this call to take effect.
+                m_listCamMgrWrap[l].ProcessImaging( m_nAsyncBuffSize, m_bAsyncBuffCall, nWakeUpTm );
                 m_listCamMgrWrap[l].SetAsyncOnImaging( method );
             }
         }
@@ -524,7 +526,7 @@ namespace CALDAZA.VCF35.Camera.Server
         List<CamMgrWrap> m_listCamMgrWrap;
         string m_strConfigFileName;
         List<TPairIndex> m_listPairIndex;
-        bool m_bAsyncBuffCall;
+        bool m_bAsyncBuffCall = true;
         int m_nAsyncBuffSize = 3 * 1024 * 1024;
         #endregion // .. private variable ..
     }

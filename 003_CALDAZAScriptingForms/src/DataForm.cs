@@ -27,10 +27,12 @@ namespace CALDAZA.Scripting.Forms
                 if (s_form == null)
                 {
                     s_form = new DataForm();
-                    // Cancelling the close and hiding keeps this one instance, its rows and its
-                    // values alive for the next Show.
+                    // Cancelling a user's close and hiding keeps this one instance, its rows and
+                    // its values alive for the next Show. Application exit or shutdown closes it.
                     s_form.FormClosing += (sender, e) =>
                     {
+                        if (e.CloseReason != CloseReason.UserClosing)
+                            return;
                         (sender as Form)?.Hide();
                         e.Cancel = true;
                     };

@@ -32,6 +32,11 @@ namespace CALDAZA.Scripting.Forms
 
         PythonEditor _form;
 
+        /// <summary>
+        /// Closes this dialog with the editor; OnClosed takes it off the editor again.
+        /// </summary>
+        FormClosingEventHandler _closeWithForm;
+
         private ListViewColumnSorter _columnSorter;
 
         private System.ComponentModel.IContainer components = null;
@@ -85,8 +90,9 @@ namespace CALDAZA.Scripting.Forms
             ltvResult.ListViewItemSorter = _columnSorter;
 
             _form = form;
-            // Closing the editor closes this dialog, and OnClosed then clears Current.
-            _form.FormClosing += delegate ( object sendor, FormClosingEventArgs e) { this.Close(); }; 
+            // Closing the editor closes this dialog, and OnClosed then clears Current and drops
+            // this handler.
+            _form.FormClosing += _closeWithForm = delegate ( object sendor, FormClosingEventArgs e) { this.Close(); }; 
 
             Current = this;
         }
@@ -125,6 +131,7 @@ namespace CALDAZA.Scripting.Forms
         protected override void OnClosed(EventArgs e)
         {
             Current = null;
+            _form.FormClosing -= _closeWithForm;
             base.OnClosed(e);
         }
 
@@ -271,8 +278,15 @@ namespace CALDAZA.Scripting.Forms
             }
 
             Range range = item.Tag as Range;
+            // A hit of a tab closed since the search is passed over.
+            if (range.tb.IsDisposed)
+            {
+                return;
+            }
             string file = item.SubItems[1].Text;
             int shift = text.Length - range.TextLength;
+            // The hit is selected first, so the text replaced is this row's hit.
+            _form.SelectText(file, range);
             _form.ReplaceText(file, text);
 
             // Later hits on the same line of that editor move with the replaced text. Hits lie on

@@ -388,7 +388,11 @@ namespace CALDAZA.Scripting.Forms
         /// </summary>
         internal void SelectText(string filename, FastColoredTextBoxNS.Range range)
         {
-            var tab = this.GetTab(filename);
+            // The range's own editor gives the tab, as untitled tabs share the null file name.
+            var tab = range.tb.Parent as TabPage ?? this.GetTab(filename);
+            // A hit of a tab closed since the search is passed over.
+            if (tab == null)
+                return;
             this.tbcEditors.SelectedTab = tab;
             var editor = this.GetEditor(tab);
             editor.Selection = range;
@@ -403,7 +407,11 @@ namespace CALDAZA.Scripting.Forms
         /// <param name="text">text</param>
         internal void ReplaceText(string filename, string text)
         {
-            var tab = this.GetTab(filename);
+            // The selected tab, where SelectText has just put the hit, is taken when it holds
+            // the file. An untitled tab's file is null, and "" in the find results.
+            var tab = (this.GetTabFile(this.tbcEditors.SelectedTab) ?? "") == (filename ?? "")
+                    ? this.tbcEditors.SelectedTab
+                    : this.GetTab(filename);
             this.tbcEditors.SelectedTab = tab;
             var editor = this.GetEditor(tab);
             // Text is replaced only for a non-empty, writable selection; otherwise the selection
@@ -788,9 +796,8 @@ namespace CALDAZA.Scripting.Forms
             var tab = new TabPage();
             this.tbcEditors.TabPages.Add(tab);
             tab.Text = "New";
-            // GetTempFileName creates an empty file in the temp folder; only its base name is
-            // used, as a distinct editor name.
-            var editor = this.NewEditor(Path.GetFileNameWithoutExtension(Path.GetTempFileName()), false);
+            // A random base name, with no file made on disk, is a distinct editor name.
+            var editor = this.NewEditor(Path.GetFileNameWithoutExtension(Path.GetRandomFileName()), false);
             tab.Controls.Add(editor);
             // GetEditor reads this Tag. The editor's own Tag stays null until a file name is set.
             tab.Tag = editor;
@@ -832,6 +839,19 @@ namespace CALDAZA.Scripting.Forms
             {
                 // With remove false the caller has already taken the tab out of the TabControl.
                 this.tbcEditors.TabPages.Remove(tab);
+            }
+
+            // The shared member list and hint box leave this editor first, so disposing it keeps
+            // them for the other tabs.
+            if (this._memberList.Parent == editor)
+            {
+                this.HideMemberList();
+                this._memberList.Parent = null;
+            }
+            if (this._hintbox.Parent == editor)
+            {
+                this.HideHint();
+                this._hintbox.Parent = null;
             }
 
             // Dispose
@@ -2101,8 +2121,9 @@ namespace CALDAZA.Scripting.Forms
                         this.SetTabFile(tab, newfile);
                     }
 
-                    // Switch to editor
-                    this.tbcEditors.SelectedTab = tab;
+                    // Switch to editor, when the file is open in one
+                    if (tab != null)
+                        this.tbcEditors.SelectedTab = tab;
                 }
                 else if (string.IsNullOrEmpty(ext))
                 {

@@ -56,6 +56,18 @@ namespace CALDAZA.Tests
             File.WriteAllText(Path.Combine(this._folder, "CamIndex.txt"), "0@Stub@cam");
             Assert.False(server.Open(this._folder));
             Assert.False(new CamMgrServer(null, null).Open(this._folder));
+
+            // The default constructor in a working folder without CamDll.
+            string current = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(this._folder);
+            try
+            {
+                Assert.False(new CamMgrServer().Open(this._folder));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(current);
+            }
         }
 
         [Fact]

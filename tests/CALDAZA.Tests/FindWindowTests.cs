@@ -1,6 +1,7 @@
 using CALDAZA.Scripting.Forms;
 using FastColoredTextBoxNS;
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -51,7 +52,7 @@ namespace CALDAZA.Tests
         string[] Rows()
         {
             return this.Part<ListView>("ltvResult").Items.Cast<ListViewItem>()
-                .Select(i => string.Join(" ", new[] { i.SubItems[1].Text.Substring(i.SubItems[1].Text.Length - 4), i.SubItems[2].Text, i.SubItems[3].Text })).ToArray();
+                .Select(i => string.Join(" ", new[] { Path.GetFileName(i.SubItems[1].Text), i.SubItems[2].Text, i.SubItems[3].Text })).ToArray();
         }
 
         [Fact]
@@ -76,6 +77,11 @@ namespace CALDAZA.Tests
                 .Invoke(this._window, new object[] { list, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
             Assert.Equal("a.py", this.Tabs.SelectedTab.Text);
             Assert.Equal(new Place(7, 1), this.Editor.Selection.Start);
+
+            // A hit of a closed tab is passed over.
+            this.Click("mntCloseTab");
+            this.Press("btnFindPrevious");
+            Assert.Equal("b.py", this.Tabs.SelectedTab.Text);
         }
 
         [Fact]
@@ -120,6 +126,34 @@ namespace CALDAZA.Tests
             Assert.Empty(this.Rows());
             var texts = this.Tabs.TabPages.Cast<TabPage>().Select(t => ((FastColoredTextBox)t.Tag).Text).ToArray();
             Assert.Equal(new[] { "", "barbaz = 1\nbarbaz2 = barbaz\n", "x = barbaz\n" }, texts);
+
+            // A row chosen by a single click is the one replaced.
+            this.Part<TextBox>("txtFind").Text = "barbaz2";
+            this.Part<TextBox>("txtReplace").Text = "q";
+            this.FindAll();
+            this.Part<ListView>("ltvResult").Items[0].Selected = true;
+            this.Press("btnReplaceNext");
+            Assert.Equal("barbaz = 1\nq = barbaz\n", ((FastColoredTextBox)this.Tabs.TabPages[1].Tag).Text);
+
+            // A hit in the second untitled tab is replaced there, not in the first.
+            ((FastColoredTextBox)this.Tabs.TabPages[0].Tag).Text = "zed = 0\n";
+            this.Click("mntNewTab");
+            this.Editor.Text = "zed = 1\n";
+            this.Part<TextBox>("txtFind").Text = "zed = 1";
+            this.FindAll();
+            this.Part<ListView>("ltvResult").Items[0].Selected = true;
+            this.Press("btnReplaceNext");
+            Assert.Equal("zed = 0\n", ((FastColoredTextBox)this.Tabs.TabPages[0].Tag).Text);
+            Assert.Equal("q\n", this.Editor.Text);
+
+            // A hit of a closed tab is passed over.
+            this.Part<TextBox>("txtFind").Text = "barbaz";
+            this.FindAll();
+            this.Tabs.SelectedIndex = 1;
+            this.Click("mntCloseTab");
+            this.Part<ListView>("ltvResult").Items[0].Selected = true;
+            this.Press("btnReplaceNext");
+            Assert.Equal("barbaz = 1\nq = barbaz\n", File.ReadAllText(Path.Combine(this._folder, "a.py")));
         }
     }
 }

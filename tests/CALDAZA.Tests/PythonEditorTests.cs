@@ -389,6 +389,19 @@ namespace CALDAZA.Tests
             Assert.True(list.Visible);
             this.Type(Keys.Escape);
             Assert.False(list.Visible);
+
+            // The shared list and hint outlive the tab that showed them last.
+            this.Click("mntNewTab");
+            this.SetText("shape.grow", 0, 10);
+            this.KeyUp(Keys.Control | Keys.I);
+            this.SetText("shape.", 0, 6);
+            this.KeyUp(Keys.Control | Keys.J);
+            this.Click("mntCloseTab");
+            this.KeyUp(Keys.Control | Keys.J);
+            Assert.True(list.Visible);
+            this.SetText("shape.grow", 0, 10);
+            this.KeyUp(Keys.Control | Keys.I);
+            Assert.True(Get<FastColoredTextBox>(this._form, "_hintbox").Visible);
         }
 
         [Fact]
@@ -494,6 +507,11 @@ namespace CALDAZA.Tests
             data.Close();
             Assert.False(data.Visible);
             Assert.Same(data, DataForm.Current);
+
+            // Only a user's close is cancelled; an application exit closes the form.
+            var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+            typeof(Form).GetMethod("OnFormClosing", Private).Invoke(data, new object[] { exit });
+            Assert.False(exit.Cancel);
         }
 
         [Fact]
