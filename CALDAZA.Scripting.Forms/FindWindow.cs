@@ -79,12 +79,12 @@ namespace CALDAZA.Scripting.Forms
             this.ActiveControl = txtFind;
 
             // Lookin.
-            foreach (ELookInScope item in (ELookInScope[])Enum.GetValues(typeof(ELookInScope)))
+            foreach (ELookInScope item in Enum.GetValues(typeof(ELookInScope)))
             {
                 this.cmbLookInScope.Items.Add(item.GetDescription());
             }
-            // Index 1 is AllOpenedDocuments because the items were added in enum order.
-            this.cmbLookInScope.SelectedIndex = 1; // All Opened Documents
+            // The items were added in enum order, so an enum value is its item index.
+            this.cmbLookInScope.SelectedIndex = (int)ELookInScope.AllOpenedDocuments;
 
             _columnSorter = new ListViewColumnSorter();
             ltvResult.ListViewItemSorter = _columnSorter;
@@ -92,7 +92,7 @@ namespace CALDAZA.Scripting.Forms
             _form = form;
             // Closing the editor closes this dialog, and OnClosed then clears Current and drops
             // this handler.
-            _form.FormClosing += _closeWithForm = delegate ( object sendor, FormClosingEventArgs e) { this.Close(); }; 
+            _form.FormClosing += _closeWithForm = delegate (object sender, FormClosingEventArgs e) { this.Close(); }; 
 
             Current = this;
         }
@@ -197,12 +197,12 @@ namespace CALDAZA.Scripting.Forms
                 Range[] ranges = rangeList[i];
                 // rangeList holds exactly one entry per source, in source order, so entry i always
                 // belongs to editors[i].
-                FastColoredTextBox _editor = editors[i].Item1;
-                string _file = editors[i].Item2;
+                FastColoredTextBox editor = editors[i].Item1;
+                string file = editors[i].Item2;
                 for (int x = 0; x < ranges.Length; x++)
                 {
                     Range range = ranges[x];
-                    this.AddResult(_editor.GetLineText(range.Start.iLine), _file, range);
+                    this.AddResult(editor.GetLineText(range.Start.iLine), file, range);
                 }
             }
 
@@ -222,7 +222,7 @@ namespace CALDAZA.Scripting.Forms
             List<Range[]> ranges = new List<Range[]>();
             foreach (Tuple<FastColoredTextBox, string> source in sources)
             {
-                var range = source.Item1.FindPattern(pattern, chkMatchCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+                var range = source.Item1.FindPattern(pattern, option);
                 if (range != null && range.Length > 0)
                 {
                     ranges.Add(range);
@@ -326,12 +326,12 @@ namespace CALDAZA.Scripting.Forms
             // Key press special.
             switch (e.KeyChar)
             {
-                case (char)((int)Keys.Enter): // Enter.
+                case (char)Keys.Enter: // Enter.
                     this.FindAll();
                     e.Handled = true;
                     return;
 
-                case (char)((int)Keys.Escape): // Escape.
+                case (char)Keys.Escape: // Escape.
                     this.Close();
                     e.Handled = true;
                     return;
@@ -349,13 +349,13 @@ namespace CALDAZA.Scripting.Forms
             // Key press special.
             switch (e.KeyChar)
             {
-                case (char)((int)Keys.Enter): // Enter.
+                case (char)Keys.Enter: // Enter.
                     // Enter and Escape are marked handled so the replace box takes no action on
                     // them.
                     e.Handled = true;
                     return;
 
-                case (char)((int)Keys.Escape): // Escape.
+                case (char)Keys.Escape: // Escape.
                     e.Handled = true;
                     return;
             }
