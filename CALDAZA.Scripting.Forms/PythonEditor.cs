@@ -1031,7 +1031,6 @@ namespace CALDAZA.Scripting.Forms
                 var subnode = node.Nodes.Add(name, name, 2, 2);
                 subnode.Tag = file;
                 subnode.ContextMenuStrip = this.ctmTreeViewNode;
-                subnode.Tag = file;
             }
         }
 
@@ -3949,7 +3948,6 @@ namespace CALDAZA.Scripting.Forms
         private ContextMenuStrip ctmEditorTabControl;
         private ToolStripMenuItem mntNewTab;
         private ToolStripMenuItem mntCloseAllButThis;
-        private ToolStripSeparator mntModuleReload;
         private ToolStripMenuItem mntCollapseAllBlocks;
         private ToolStripMenuItem mntExpandAllBlocks;
         private ImageList imageList1;
