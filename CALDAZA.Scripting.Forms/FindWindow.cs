@@ -171,7 +171,7 @@ namespace CALDAZA.Scripting.Forms
                     // With no focused editor the search stops before the list is cleared, so
                     // earlier results stay shown.
                     var editor = _form.GetFocusedEditor();
-                    if (editor == null)
+                    if (editor.Item1 == null)
                         return;
                     editors.Add(editor);
                     break;

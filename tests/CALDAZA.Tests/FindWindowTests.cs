@@ -109,6 +109,12 @@ namespace CALDAZA.Tests
             Assert.Equal(new[] { "1", "1", "5", "8" }, this.Rows().Select(r => r.Split(' ')[2]));
             sort.Invoke(this._window, new object[] { null, new ColumnClickEventArgs(3) });
             Assert.Equal(new[] { "8", "5", "1", "1" }, this.Rows().Select(r => r.Split(' ')[2]));
+
+            // With every tab closed, Current Document stops the search and the earlier rows stay.
+            this.Part<ComboBox>("cmbLookInScope").SelectedIndex = 0;
+            this.FindAll();
+            this.Click("mntCloseAllTabs");
+            Assert.Equal(new[] { "b.py 1 5" }, this.FindAll());
         }
 
         [Fact]
