@@ -3176,7 +3176,7 @@ namespace CALDAZA.Scripting.Forms
             // mntFindInFiles
             // 
             this.mntFindInFiles.Name = "mntFindInFiles";
-            this.mntFindInFiles.ShortcutKeyDisplayString = "Crtl+Shift+F";
+            this.mntFindInFiles.ShortcutKeyDisplayString = "Ctrl+Shift+F";
             this.mntFindInFiles.Size = new System.Drawing.Size(297, 26);
             this.mntFindInFiles.Text = "Find In Files";
             this.mntFindInFiles.Click += new System.EventHandler(this.mntFindInFiles_Click);
@@ -3184,7 +3184,7 @@ namespace CALDAZA.Scripting.Forms
             // mntReplaceInFiles
             // 
             this.mntReplaceInFiles.Name = "mntReplaceInFiles";
-            this.mntReplaceInFiles.ShortcutKeyDisplayString = "Crtl+Shift+H";
+            this.mntReplaceInFiles.ShortcutKeyDisplayString = "Ctrl+Shift+H";
             this.mntReplaceInFiles.Size = new System.Drawing.Size(297, 26);
             this.mntReplaceInFiles.Text = "Replace In Files";
             this.mntReplaceInFiles.Click += new System.EventHandler(this.mntReplaceInFiles_Click);
